@@ -9,6 +9,64 @@ namespace PollingRateTestTool
 		public RawData data;
 	}
 
+	public struct Rawinputheader
+	{
+		public uint dwType;
+		public uint dwSize;
+		public IntPtr hDevice;
+		public IntPtr wParam;
+	}
+
+	public struct RawInputDevice
+	{
+		public HidUsagePage usUsagePage;
+		public HidUsage usUsage;
+		public RawInputDeviceFlags dwFlags;
+		public IntPtr hwndTarget;
+	}
+
+	public enum HidUsagePage : ushort
+	{
+		GENERIC = 0x01
+	}
+
+	public enum HidUsage : ushort
+	{
+		Mouse = 0x02
+	}
+
+	[Flags]
+	public enum RawInputDeviceFlags : int
+	{
+		NONE = 0,
+		INPUTSINK = 0x00000100,
+		DEVNOTIFY = 0x00002000
+	}
+
+	internal enum BroadcastDeviceType : int
+	{
+	}
+
+	internal struct RAWMOUSE
+	{
+		public ushort usFlags;
+		public uint ulButtons;
+		public uint ulRawButtons;
+		public int lLastX;
+		public int lLastY;
+		public uint ulExtraInformation;
+	}
+
+	internal struct RAWKEYBOARD
+	{
+		public ushort MakeCode;
+		public ushort Flags;
+		public ushort Reserved;
+		public ushort VKey;
+		public uint Message;
+		public uint ExtraInformation;
+	}
+
 	enum RawInputDeviceInfo : uint
 	{
 		COMMAND_PREPARSEDDATA = 0x20000005,

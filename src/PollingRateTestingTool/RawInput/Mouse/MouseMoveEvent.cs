@@ -1,0 +1,6 @@
+namespace PollingRateTestTool
+{
+	public class MouseMoveEvent
+	{
+	}
+}
