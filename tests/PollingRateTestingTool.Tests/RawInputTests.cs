@@ -14,6 +14,7 @@ namespace PollingRateTestingTool.Tests
 			int header = Marshal.SizeOf(typeof(Rawinputheader));
 			Assert.Equal(8 + 2 * IntPtr.Size, header);
 			Assert.Equal(8 + IntPtr.Size, Marshal.SizeOf(typeof(RawInputDevice)));
+			Assert.Equal(24, Marshal.SizeOf(typeof(RawData)));
 			Assert.Equal(header + 24, Marshal.SizeOf(typeof(InputData)));
 		}
 
