@@ -31,9 +31,9 @@ namespace PollingRateTestTool
 
 			this.canvas = canvas;
 			this.canvas.Background = Brushes.Black;
-			PlotEmtpyGraph();
+			PlotEmptyGraph();
 		}
-		public void PlotEmtpyGraph()
+		public void PlotEmptyGraph()
 		{
 			canvas.Children.Clear();
 			PlotTheAxis_X();
@@ -41,8 +41,8 @@ namespace PollingRateTestTool
 			PlotTheAxis_XLine();
 			PlotTheAxis_YLine();
 
-			PlotTheAxis_YLabe();
-			PlotTheAxis_XLabe();
+			PlotTheAxis_YLabel();
+			PlotTheAxis_XLabel();
 		}
 		public void PlotTheAxis_X()
 		{
@@ -69,7 +69,7 @@ namespace PollingRateTestTool
 				canvas.Children.Add(axisLineX);
 			}
 		}
-		public void PlotTheAxis_XLabe() {
+		public void PlotTheAxis_XLabel() {
 			TextBlock locationX;
 			for (int i = 0; i < 10; i++) {
 				locationX = new TextBlock();
@@ -107,7 +107,7 @@ namespace PollingRateTestTool
 				canvas.Children.Add(axisLine);
 			}
 		}
-		public void PlotTheAxis_YLabe() {
+		public void PlotTheAxis_YLabel() {
 			TextBlock locationY;
 			foreach (var scale in RateScale[RateIndex]) {
 				locationY = new TextBlock();
@@ -128,13 +128,13 @@ namespace PollingRateTestTool
 		}
 		public void PlotTheData(int data) {
 			AddData(data);
-			PlotEmtpyGraph();
+			PlotEmptyGraph();
 			PlotTheData();
 		}
 		public void SetTheScale(int scale) {
 			RateIndex = scale;
             ratio = 600.0 / Rate[RateIndex];
-			PlotEmtpyGraph();
+			PlotEmptyGraph();
 			PlotTheData();
 		}
 		public void PlotTheLine() {
