@@ -109,7 +109,7 @@ namespace Pollingrate_v1 {
 			}
 		}
 
-		private void Window_Loaded(object sneder, RoutedEventArgs e) {
+		private void Window_Loaded(object sender, RoutedEventArgs e) {
 			rawinput = new RawInputManager(new WindowInteropHelper(this).Handle, false);
 			initThePara();
 		}
@@ -154,7 +154,7 @@ namespace Pollingrate_v1 {
 				if (GraphOfData != null)
 					GraphOfData.SetTheScale(rateSelect.SelectedIndex);
 		}
-		private void pollingRateCgart_Loaded(object sender, RoutedEventArgs e) {
+		private void pollingRateChart_Loaded(object sender, RoutedEventArgs e) {
 				
 		}
 
@@ -180,7 +180,7 @@ namespace Pollingrate_v1 {
 			GraphOfData = new Plot(chart);
 		}
 		
-		private void Window_Closing(object sneder, System.ComponentModel.CancelEventArgs e) {
+		private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
 			rawinput.OnMouseMove -= new RawInput.DeviceMouseMoveEventHandler(rawinput_MouseMove);
 			running = false;
 		}
