@@ -22,7 +22,7 @@ namespace PollingRateTestTool
 			ResourceDictionary dictionary = null;
 			try
 			{
-				dictionary = LoadComponent(new System.Uri("Lang\\" + cultureInfo.Name + ".xaml ", UriKind.Relative)) as ResourceDictionary;
+				dictionary = LoadComponent(new System.Uri("Lang\\" + cultureInfo.Name + ".xaml", UriKind.Relative)) as ResourceDictionary;
 			}
 			catch
 			{
