@@ -77,7 +77,7 @@ namespace PollingRateTestTool
 
 	internal struct RAWHID
 	{
-		public uint dwSizHid;
+		public uint dwSizeHid;
 		public uint dwCount;
 		public byte bRawData;
 	}
